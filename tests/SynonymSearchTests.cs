@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using SynonymSearch;
@@ -48,6 +49,15 @@ public class SynonymSearchTests
 		Assert.Equal(new[] { "Error: 文字列が短すぎます。" }, Search(" 下 ", out strTime));
 		Assert.Equal(new[] { "出力候補はありません。" }, Search("あい", out strTime));
 		Assert.Equal("", strTime);
+		// 読み込み中に例外が出ても、ファイルは閉じられていて書き戻せる
+		string strIdx = File.ReadAllText("c.idx");
+		File.AppendAllText("c.idx", "無\tx\t1-3-1\r\n");
+		new frmMain().Show(); // Load が FormatException で止まり、フォームは閉じられる
+		File.WriteAllText("c.idx", strIdx);
+		string strDic = File.ReadAllText("words.dic");
+		File.WriteAllText("words.dic", "地下鉄\r\n" + strDic); // 1行目と2行目が同じ語
+		Assert.Throws<ArgumentException>(() => Search("地下徹", out strTime));
+		File.WriteAllText("words.dic", strDic);
 	}
 
 	[Fact]

@@ -244,6 +244,7 @@ namespace SynonymSearch
 			arrMatchedLine.Sort();
 
 			int score_max = 0;
+			try {
 			while ((strLine=sr.ReadLine()) != null)
 			{
 				nCount++;
@@ -274,8 +275,10 @@ namespace SynonymSearch
 					}
 				}
 			}
+			} finally {
 			sr.Close();
 			fs.Close();
+			}
 
 			//  検索結果文字列
 			string strResult = "";
@@ -318,6 +321,7 @@ namespace SynonymSearch
 			string strLine;
 			FileStream fs = new FileStream("./c.idx", FileMode.Open); // 索引ファイルを開く
 			StreamReader sr = new StreamReader(fs);
+			try {
 			while ((strLine=sr.ReadLine()) != null)
 			{
 				string[] strPart = strLine.Split('\t'); // デリミッタを'\t'に分割する
@@ -347,8 +351,10 @@ namespace SynonymSearch
 				// A character repeated in c.idx throws on Add.
 				m_charIndex.Add(strIndexKey, arrNeedles);
 			}
+			} finally {
 			sr.Close();
 			fs.Close();
+			}
 		}
 
 		private void frmMain_Load(object sender, System.EventArgs e)

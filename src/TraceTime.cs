@@ -22,7 +22,7 @@ public class TraceTime
 			QueryPerformanceCounter(ref x);
 			QueryPerformanceFrequency(ref nFreq);
 			// For example, a counter of 30,000,000 at a frequency of 10,000,000 gives 3.0 seconds.
-			double dTime = (double)x / (double)nFreq;
+			double dTime = (double)x / nFreq;
 			return( DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss.fff") + " [" + dTime.ToString("#0.0000000000") + "] ");
 		}
 	}
@@ -39,7 +39,7 @@ public class TraceTime
 			Int64 nFreq = 0;
 			QueryPerformanceCounter(ref x);
 			QueryPerformanceFrequency(ref nFreq);
-			double dTime = (double)x / (double)nFreq;
+			double dTime = (double)x / nFreq;
 			return( dTime );
 		}
 	}

@@ -248,13 +248,13 @@ namespace SynonymSearch
 			while ((strLine=sr.ReadLine()) != null)
 			{
 				nCount++;
-				string n = arrMatchedLine[k].ToString(); // 値
+				uint nMatchedLine = (uint)arrMatchedLine[k]; // 値
 				// nCount starts at 1 for the first line, matching the line numbers used in c.idx.
-				if(nCount == int.Parse(n))
+				if(nCount == nMatchedLine)
 				{
 					// The keys of h are uint, taken from the index, so the lookup must also use
 					// uint. An int key of the same value would not match.
-					int ht_score_for_this_line = (int)h[uint.Parse(n)]; // スコアを取得
+					int ht_score_for_this_line = (int)h[nMatchedLine]; // スコアを取得
 					// キーワードと完全に一致したら、＋１００点の大きなボーナス！
 					if(strLine == strKeyWord) {
 						ht_score_for_this_line += 100;
